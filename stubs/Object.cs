@@ -10,7 +10,7 @@ namespace UnityEngine
     {
         internal bool destroyed;
 
-        public string name { get; set; }
+        public virtual string name { get; set; }
 
         // A destroyed object compares equal to null, as in Unity.
         public static bool operator ==(Object a, Object b) =>
@@ -107,9 +107,10 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public T AddComponent<T>() where T : Component, new()
+        public T AddComponent<T>() where T : Component
         {
-            var component = new T { gameObject = this };
+            var component = Activator.CreateInstance<T>();
+            component.gameObject = this;
             components.Add(component);
             Engine.Wake(this);
             return component;
@@ -139,6 +140,7 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public GameObject gameObject { get; internal set; }
+        public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Transform transform => gameObject.transform;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
@@ -195,7 +197,7 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => children[index];
 
-        public Transform Find(string childName) => children.FirstOrDefault(c => c.gameObject.name == childName);
+        public Transform Find(string childName) => children.FirstOrDefault(c => c.name == childName);
 
         /// <summary>Moves in local space.</summary>
         public void Translate(Vector3 translation) => position += rotation * translation;

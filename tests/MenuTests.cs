@@ -30,7 +30,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void SelectionButtonsSetTypeAndDifficultyAndResetClears()
+    public void SelectionButtonsSetTypeAndDifficultyResetClearsAndTheTrainingReportsIt()
     {
         void Type(string button, bool noLandmark, bool allocentric, bool egocentric)
         {
@@ -50,6 +50,9 @@ public class MenuTests : GameTest
         Assert.Equal(0, Selector.Current_Difficulty);
         Do("click UI_Level_Selection.set_Difficulty_Medium", "click UI_Level_Selection.resetGameSelection");
         Assert.Equal((0, "None"), (Selector.Current_Difficulty, Selector.Current_Scene));
+
+        Do("click UI_Level_Selection.set_Difficulty_Medium", "click GotoScene.loadScene_Egocentric");
+        Assert.Contains("current difficuly is2", log.ToString());
     }
 
     [Theory]
