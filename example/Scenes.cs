@@ -61,10 +61,7 @@ public partial class Host
         PTS_loadorder loadOrder = Make("PTS_loadorder").AddComponent<PTS_loadorder>();
         loadOrder.playerPrefab = PlayerPrefab();
         loadOrder.playerSpawnObject = Make("PlayerSpawn", null, 0, 1, 1);
-        loadOrder.StartCam = Make("StartCam", null, 0, 3, -3);
-        loadOrder.StartCam.AddComponent<Camera>();
-        loadOrder.LoadingUI = Make("LoadingUI");
-        loadOrder.StartButton = Make("StartButton", loadOrder.LoadingUI.transform, active: false);
+        (loadOrder.StartCam, loadOrder.LoadingUI, loadOrder.StartButton) = LoadingView();
 
         PTS_Game_Mechanics mechanics = Make("PTS_Game_Mechanics").AddComponent<PTS_Game_Mechanics>();
         GameObject pointer = Make("PointingObject");
@@ -143,5 +140,81 @@ public partial class Host
 
     void AllocentricTraining()
     {
+        Make("Reporter").AddComponent<Reporter>();
+
+        LocalLM_Info info = Make("LocalLM_Info").AddComponent<LocalLM_Info>();
+        info.LocLM_Landmark_1 = Engine.Prefab(Make("Landmark_1"));
+        info.LocLM_Landmark_2 = Engine.Prefab(Make("Landmark_2"));
+        info.LocLM_Landmark_3 = Engine.Prefab(Make("Landmark_3"));
+
+        LocalLM_Generate_Environment environment = Make("LocalLM_Generate_Environment").AddComponent<LocalLM_Generate_Environment>();
+        foreach ((string size, float view) in new[] { ("small", 15f), ("medium", 20f), ("large", 26f) })
+        {
+            typeof(LocalLM_Generate_Environment).GetField(size).SetValue(environment, Map("LocLM_Map_" + size, view / 15));
+            for (int layout = 1; layout <= 3; layout++)
+            {
+                string tree = $"LocLM_SpawnTree_{size}_{layout}";
+                typeof(LocalLM_Generate_Environment).GetField(tree).SetValue(environment, Tree(tree, view / 15, layout));
+            }
+        }
+        environment.InitiateSpawning = Make("InitiateSpawning");
+        GameObject topView = Make("CameraTopView", null, 0, 40, 0, active: false);
+        environment.TopviewCam = topView.AddComponent<Camera>();
+
+        LocalLM_LoadOrder loadOrder = Make("LocalLM_LoadOrder").AddComponent<LocalLM_LoadOrder>();
+        (loadOrder.StartCam, loadOrder.LoadingUI, loadOrder.StartButton) = LoadingView();
+
+        LocalLM_GameMechanics mechanics = Make("LocalLM_GameMechanics").AddComponent<LocalLM_GameMechanics>();
+        mechanics.playerPrefab = PlayerPrefab();
+        mechanics.UItopview = Make("UItopview", active: false);
+        mechanics.CameraTopView = topView;
+        mechanics.UIresults = Make("UIresults", active: false);
+        LocalLM_ResultScreen results = mechanics.UIresults.AddComponent<LocalLM_ResultScreen>();
+        results.ScoreImageBar = ScoreImage(mechanics.UIresults);
+        Stars(results);
+        mechanics.UIpedometer = Make("UIpedometer", active: false);
+        mechanics.DistSlider = mechanics.UIpedometer.AddComponent<Slider>();
+
+        Make("LocalLM_TravelDist").AddComponent<LocalLM_TravelDist>();
+        Make("LocalLM_InGameMenu").AddComponent<LocalLM_InGameMenu>().canvas = BackToMenu(Make("PauseCanvas", null, active: false)).transform;
+    }
+
+    /// <summary>A field map holding the player's spawn point, farther out for larger maps.</summary>
+    static GameObject Map(string name, float scale)
+    {
+        GameObject map = Make(name);
+        Make("PlayerSpawner", map.transform, 0, 1, -10 * scale).tag = "PlayerSpawner";
+        return Engine.Prefab(map);
+    }
+
+    /// <summary>
+    /// A tree layout: child 0 holds three landmark anchors, child 1 five inactive target candidates, each with a
+    /// hidden bouncing arrow above it.
+    /// </summary>
+    static GameObject Tree(string name, float scale, int layout)
+    {
+        GameObject tree = Make(name);
+        GameObject anchors = Make("Landmarks", tree.transform), targets = Make("Targets", tree.transform);
+        for (int i = 0; i < 3; i++)
+            Make("Anchor", anchors.transform, ((i - 1) * 8 + layout) * scale, 0, (i % 2 * 6 + layout) * scale);
+        for (int i = 0; i < 5; i++)
+        {
+            GameObject target = Trigger<LocalLM_DetectPlayer>("Target", targets.transform, ((i - 2) * 5 + layout) * scale, (4 + (i + layout) % 3 * 2) * scale);
+            target.tag = "TargetSpawner";
+            target.SetActive(false);
+            GameObject arrow = Make("Arrow", target.transform, 0, 2, 0);
+            arrow.tag = "Arrow";
+            arrow.AddComponent<MeshRenderer>().enabled = false;
+            arrow.AddComponent<LocalLM_ArrowBounce>();
+        }
+        return Engine.Prefab(tree);
+    }
+
+    /// <summary>The start camera and the loading view with its hidden start button.</summary>
+    static (GameObject, GameObject, GameObject) LoadingView()
+    {
+        GameObject startCamera = Make("StartCam", null, 0, 3, -3), loadingView = Make("LoadingUI");
+        startCamera.AddComponent<Camera>();
+        return (startCamera, loadingView, Make("StartButton", loadingView.transform, active: false));
     }
 }
