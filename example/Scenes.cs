@@ -35,9 +35,7 @@ public partial class Host
     static void NoLandmarkTraining()
     {
         GameObject menu = Make("Ingame_Menu");
-        GameObject canvas = Make("Canvas", menu.transform);
-        canvas.AddComponent<GotoScene>();
-        menu.AddComponent<Ingame_Menu>().Canvas = canvas;
+        menu.AddComponent<Ingame_Menu>().Canvas = BackToMenu(Make("Canvas", menu.transform));
     }
 
     void EgocentricTraining()
