@@ -38,7 +38,7 @@ namespace UnityEngine
         /// <summary>Adds a scene to the build list; its builder makes the scene's objects.</summary>
         public static void AddScene(string name, Action build) => scenes.Add((name, build));
 
-        internal static string SceneName(int index) => index < 0 ? "" : scenes[index].name;
+        internal static string SceneName(int index) => scenes[index].name;
 
         internal static int SceneIndex(string name) => scenes.FindIndex(s => s.name == name);
 
@@ -82,7 +82,7 @@ namespace UnityEngine
         public static bool Frame()
         {
             foreach (Behaviour behaviour in Running().Where(b => !b.started).ToList())
-                if (IsRunning(behaviour) && !behaviour.started)
+                if (IsRunning(behaviour))
                 {
                     behaviour.started = true;
                     Send(behaviour, "Start");

@@ -1,6 +1,6 @@
 // Stand-in for the Standard Assets first-person controller, with the LockMovement and UnlockMovement the game
-// calls. While enabled it turns the player by the "Mouse X" axis (degrees) and, unless locked, walks it by the
-// "Horizontal" and "Vertical" axes; nothing moves at time scale 0. Not the Standard Assets code.
+// calls. While enabled it turns the player by the "Mouse X" axis (degrees) and, unless locked, walks it forward
+// or back by the "Vertical" axis; nothing moves at time scale 0. Not the Standard Assets code.
 using UnityEngine;
 
 namespace UnityStandardAssets.Characters.FirstPerson
@@ -22,7 +22,7 @@ namespace UnityStandardAssets.Characters.FirstPerson
                 return;
             transform.Rotate(0, Input.GetAxis("Mouse X"), 0);
             if (!movementLocked)
-                transform.Translate(new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical")) * (walkSpeed * Time.deltaTime));
+                transform.Translate(Vector3.forward * (Input.GetAxis("Vertical") * walkSpeed * Time.deltaTime));
         }
     }
 }

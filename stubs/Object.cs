@@ -142,8 +142,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Transform transform => gameObject.transform;
-
-        public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
     public class Behaviour : Component
