@@ -8,7 +8,7 @@ public class LocalLM_TravelDist : MonoBehaviour
     private GameObject player;
 
     public static float DistanceTravelled;
-    private Vector3 lastPosition;
+    private Vector3? lastPosition;
     // Start is called before the first frame update
     void Start()
     {
@@ -23,8 +23,8 @@ public class LocalLM_TravelDist : MonoBehaviour
     public void CalculateDistanceTravelled()
     {
         GameObject player = LocalLM_GameMechanics.player;
-        // lastPosition starts at the origin, so the first call counts the distance from there.
-        DistanceTravelled += Vector3.Distance(player.transform.position, this.lastPosition);
+        // lastPosition is unset before the first call, so that call adds nothing.
+        DistanceTravelled += Vector3.Distance(player.transform.position, this.lastPosition ?? player.transform.position);
 
         this.lastPosition = player.transform.position;
     }

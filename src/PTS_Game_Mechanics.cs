@@ -117,9 +117,11 @@ public class PTS_Game_Mechanics : MonoBehaviour
                 break;
 
             case PTS_State.PointingCorrect:
-                // This runs every frame in this state, and alpha keeps dropping until the second
-                // click, even below transparencyLevel.
-                IncreaseTransparency();
+                // Alpha drops every frame in this state until it reaches transparencyLevel.
+                if (increaseTransparency)
+                {
+                    IncreaseTransparency();
+                }
 
                 if (Input.GetMouseButtonDown(0))
                 {

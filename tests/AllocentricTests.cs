@@ -120,13 +120,13 @@ public class AllocentricTests : GameTest
         Do("click LocalLM_LoadOrder.Doneloading", "click LocalLM_GameMechanics.DoneStudyingMap");
         var travel = Object.FindObjectOfType<LocalLM_TravelDist>();
         travel.CalculateDistanceTravelled();
-        float fromOrigin = LocalLM_TravelDist.DistanceTravelled;
+        float first = LocalLM_TravelDist.DistanceTravelled;
 
         Do("walk -2", "turn 90", "walk 3");
         travel.CalculateDistanceTravelled();
         Do("walk 1");
         travel.CalculateDistanceTravelled();
 
-        Assert.Equal(fromOrigin + System.MathF.Sqrt(13) + 1, LocalLM_TravelDist.DistanceTravelled, 2);
+        Assert.Equal(first + System.MathF.Sqrt(13) + 1, LocalLM_TravelDist.DistanceTravelled, 2);
     }
 }

@@ -88,6 +88,8 @@ public class EgocentricTests : GameTest
             Assert.Equal((3f, 3000), (Wall.GetFloat("_Mode"), Wall.renderQueue));
             Do("frames 10");
             Assert.InRange(Wall.color.a, 0.5f, 0.8f);
+            Do("frames 60");
+            Assert.InRange(Wall.color.a, 0.4f, 0.45f);
             Assert.Equal("Star" + score, GameObject.Find("UI_Gameplay/ScoreImageBar").GetComponent<Image>().sprite.name);
 
             Do("mouse", "frames 1");
