@@ -87,7 +87,7 @@ public class Generate_Environment_PtS : MonoBehaviour
 
     private GameObject Spawn(GameObject prefab, Transform parent)
     {
-        GameObject newObject = Object.Instantiate(prefab) as GameObject;
+        GameObject newObject = Object.Instantiate(prefab);
         newObject.transform.parent = parent;
         newObject.transform.position = Vector3.zero;
         newObject.transform.rotation = Quaternion.identity;
@@ -96,7 +96,7 @@ public class Generate_Environment_PtS : MonoBehaviour
 
     private GameObject SpawnAt(Transform transform, GameObject prefab, Transform parent)
     {
-        GameObject newObject = Object.Instantiate(prefab) as GameObject;
+        GameObject newObject = Object.Instantiate(prefab);
         newObject.transform.parent = parent;
         newObject.transform.position = transform.position;
         newObject.transform.rotation = transform.rotation;

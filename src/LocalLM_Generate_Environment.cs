@@ -107,7 +107,7 @@ public class LocalLM_Generate_Environment : MonoBehaviour
 
     private GameObject Spawn(GameObject prefab, Transform parent)
     {
-        GameObject newObject = Object.Instantiate(prefab) as GameObject;
+        GameObject newObject = Object.Instantiate(prefab);
         newObject.transform.parent = parent;
         newObject.transform.position = Vector3.zero;
         newObject.transform.rotation = Quaternion.identity;
@@ -116,7 +116,7 @@ public class LocalLM_Generate_Environment : MonoBehaviour
 
     private GameObject SpawnAt(Transform transform, GameObject prefab, Transform parent)
     {
-        GameObject newObject = Object.Instantiate(prefab) as GameObject;
+        GameObject newObject = Object.Instantiate(prefab);
         newObject.transform.parent = parent;
         newObject.transform.position = transform.position;
         // Adds a random rotation about z to the landmark's own rotation.
