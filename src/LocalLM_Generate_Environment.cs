@@ -94,9 +94,9 @@ public class LocalLM_Generate_Environment : MonoBehaviour
 
         // The tree's first child holds at least three landmark anchors; the landmarks are parented
         // under the info object, not the tree.
-        GameObject LocL_M_Op_0 = SpawnAt(Tree.transform.GetChild(0).transform.GetChild(0), localLM_info.LocLM_Landmark_1, localLM_info.transform);
-        GameObject LocL_M_Op_1 = SpawnAt(Tree.transform.GetChild(0).transform.GetChild(1), localLM_info.LocLM_Landmark_2, localLM_info.transform);
-        GameObject LocL_M_Op_2 = SpawnAt(Tree.transform.GetChild(0).transform.GetChild(2), localLM_info.LocLM_Landmark_3, localLM_info.transform);
+        SpawnAt(Tree.transform.GetChild(0).transform.GetChild(0), localLM_info.LocLM_Landmark_1, localLM_info.transform);
+        SpawnAt(Tree.transform.GetChild(0).transform.GetChild(1), localLM_info.LocLM_Landmark_2, localLM_info.transform);
+        SpawnAt(Tree.transform.GetChild(0).transform.GetChild(2), localLM_info.LocLM_Landmark_3, localLM_info.transform);
 
         // The second child holds at least five target candidates; Range with int bounds excludes
         // 5, so exactly one of 0 to 4 is enabled.

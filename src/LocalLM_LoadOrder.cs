@@ -45,8 +45,6 @@ public class LocalLM_LoadOrder : MonoBehaviour
 
             case 3:
                 LevelisLoaded = true;
-                // A local variable that is never used; it does not change the mechanics state.
-                LocalLM_GameMechanics.LocalLM_State LocalLM_switch = LocalLM_GameMechanics.LocalLM_State.RefreshTask;
                 Object.Destroy(LoadingUI);
                 Object.Destroy(StartCam);
                 loadingstate = 4;

@@ -195,8 +195,7 @@ public class PTS_Game_Mechanics : MonoBehaviour
         Vector3 Vec_Target_Player = posTarget - posPlayer;
 
         // Vector3.Angle returns a value from 0 to 180 and does not tell left from right.
-        float deviationAngle = Vector3.Angle(Vec_Target_Player, RelativePosition_PointObject_Player);
-        this.deviationAngle = deviationAngle;
+        deviationAngle = Vector3.Angle(Vec_Target_Player, RelativePosition_PointObject_Player);
 
         Debug.Log("deviation angle = " + deviationAngle);
 
