@@ -1,7 +1,7 @@
 using UnityEngine;
 public class LocalLM_DetectPlayer : MonoBehaviour
 {
-    void OnTriggerEnter (Collider smash)
+    void OnTriggerEnter (Collider other)
     {
         // Only the first contact scores, since the trigger object is destroyed at the end of this
         // frame.

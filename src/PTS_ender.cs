@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PTS_ender : MonoBehaviour
 {
-    void OnTriggerEnter (Collider smash)
+    void OnTriggerEnter (Collider other)
     {
         // Destroyed on entry so the end routine is set only once.
         Destroy(gameObject);

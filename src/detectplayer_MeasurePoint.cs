@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class detectplayer_MeasurePoint : MonoBehaviour
 {
-    void OnTriggerEnter (Collider smash)
+    void OnTriggerEnter (Collider other)
     {
         Destroy(gameObject);
         // Sets the static state directly; Destroy lets this point fire only once.
