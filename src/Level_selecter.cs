@@ -10,7 +10,7 @@ public class Level_selecter : MonoBehaviour
     public static bool select_Ego_type;
 
     /// <summary>
-    /// Nothing shown sets the difficulty flags; Selector.Current_Difficulty is set instead.
+    /// Nothing sets the difficulty flags; Selector.Current_Difficulty is set instead.
     /// </summary>
     public static bool select_easy_game;
     public static bool select_medium_game;

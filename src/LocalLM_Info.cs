@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds prefab references set in the inspector; only the landmark fields are read by the code
-/// shown here.
+/// Holds prefab references set in the inspector; only the landmark fields are read, by
+/// LocalLM_Generate_Environment.
 /// </summary>
 public class LocalLM_Info : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps its own distance total; nothing shown here calls this method.
+/// Keeps its own distance total; nothing calls CalculateDistanceTravelled.
 /// </summary>
 public class LocalLM_TravelDist : MonoBehaviour
 {

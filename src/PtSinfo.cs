@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds scene references for the level pieces; nothing shown reads them.
+/// Holds scene references for the level pieces that Generate_Environment_PtS spawns.
 /// </summary>
 public class PtSinfo : MonoBehaviour
 {

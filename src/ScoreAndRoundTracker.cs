@@ -41,7 +41,7 @@ public class ScoreAndRoundTracker : MonoBehaviour
 
     }
 
-    //Score와 Round를 리셋함
+    //Resets the scores and rounds
     public static void Refresh()
     {
         CurrentRound_Ego = 0;
